@@ -39,6 +39,8 @@ public class Options : IEnumerable<Option>
     private readonly OptionKeysList optionKeysList = new();
     private readonly List<string> examples = new();
 
+    public IEnumerable<string> Examples => examples.AsReadOnly();
+
     private int nextOptionNo = 0;
 
     public IEnumerator<Option> GetEnumerator()
