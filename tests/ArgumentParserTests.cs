@@ -23,14 +23,15 @@ public class ArgumentParserTests
     {
         Option files = RecordingOption("files");
         Option output = RecordingOption("output", "-o", "--output");
-        Option verbose = new() { OptionKeys = new("-v"), OptionHelp = "Verbose." };
+        Option verbose = RecordingOption("verbose", "-v");
+        verbose.OptionHelp = "Verbose.";
         OnOptionArgs? verboseArgs = null;
-        verbose.OnOption = onOptionArgs => verboseArgs = onOptionArgs;
+        verbose.OnOption += onOptionArgs => verboseArgs = onOptionArgs;
         Options options = new() { files, output, verbose };
 
         ParseResult result = Parse(new(), options, "a.txt", "b c.txt", "-v", "--output", "out.txt");
 
-        Assert.Equal(new[] { "files=a.txt \"b c.txt\"", "output=out.txt" }, handlerCalls);
+        Assert.Equal(new[] { "files=a.txt \"b c.txt\"", "output=out.txt", "verbose=" }, handlerCalls);
         Assert.Equal(new[] { files, verbose, output }, result.OptionsChosen);
         Assert.NotNull(verboseArgs);
         Assert.Equal("", verboseArgs.Value);
