@@ -36,9 +36,9 @@ public class HelpTests
     [Fact]
     public void WordWrap_BreaksAtLineLengthAndAtExplicitNewlines()
     {
-        string wrapped = WordWrapWriter.WordWrap("one two three\nfour five\r\nsix", 8);
+        string wrapped = WordWrapWriter.WordWrap("one two three\nfour five\r\nsix\nseventeen", 8);
 
-        Assert.Equal(new[] { "one two", "three", "four", "five", "six" },
+        Assert.Equal(new[] { "one two", "three", "four", "five", "six", "seventeen" },
             wrapped.Split(Environment.NewLine).Select(line => line.TrimEnd()));
     }
 }

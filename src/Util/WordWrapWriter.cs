@@ -75,8 +75,8 @@ public class WordWrapWriter
             string token = tokens[i];
 
             // Counts the trailing space; a token longer than lineLength still goes on its own line
-            // unbroken.
-            bool endOfLine = currentLine.Length + token.Length + 1 > lineLength;
+            // unbroken, and a line holding only indentation is not flushed before it.
+            bool endOfLine = currentLine.ToString().Trim() != "" && currentLine.Length + token.Length + 1 > lineLength;
             bool newLineImplicitByToken = token == "\n" || token == "\r\n";
 
             if (newLineImplicitByToken)
