@@ -76,7 +76,7 @@ public class WordWrapWriter
 
             // Counts the trailing space; a token longer than lineLength still goes on its own line
             // unbroken, and a line holding only indentation is not flushed before it.
-            bool endOfLine = currentLine.ToString().Trim() != "" && currentLine.Length + token.Length + 1 > lineLength;
+            bool endOfLine = currentLine.Length + token.Length + 1 > lineLength && currentLine.ToString().Trim() != "";
             bool newLineImplicitByToken = token == "\n" || token == "\r\n";
 
             if (newLineImplicitByToken)
