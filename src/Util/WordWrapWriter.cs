@@ -26,11 +26,11 @@ public class WordWrapWriter
         this.lineLength = lineLength;
         this.tabStops = tabStops;
 
-        int currentIndexSpaces = indentSpacesFirstLine;
+        int currentIndentSpaces = indentSpacesFirstLine;
 
         allLines = new StringBuilder2(stringBuilder =>
         {
-            currentIndexSpaces = indentSpaces;
+            currentIndentSpaces = indentSpaces;
             if (stringBuilder.Length > 0)
             {
                 stringBuilder.Append(Environment.NewLine);
@@ -40,7 +40,7 @@ public class WordWrapWriter
         {
             if (stringBuilder.Length == 0)
             {
-                stringBuilder.Append(new string(' ', currentIndexSpaces));
+                stringBuilder.Append(new string(' ', currentIndentSpaces));
             }
         });
     }
