@@ -73,8 +73,7 @@ public class ArgumentParser
                 options.Concat(OtherOptions).GetHelp()));
         }
 
-        ParseResult parseResult = new(allOptionsChosen);
-        return parseResult;
+        return new ParseResult(allOptionsChosen);
     }
 
     private static bool KeylessOptionChosen(OptionChosen optionChosen)
